@@ -14,9 +14,8 @@ public class BossFight : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Boss mode holds only while the score is exactly 100; any further kill moves the score
-        // past 100 and clears the flag on the next frame.
-        if(ScoreScript.scoreValue==100)
+        // Boss mode holds from 100 points on; a new scene's score of 0 ends it.
+        if(ScoreScript.scoreValue>=100)
         {
             bossfight = true;
         }

@@ -21,9 +21,9 @@ public class king : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Strictly below zero: with 20 damage per hit and, for example, a maximum health of 100,
-        // the king survives the fifth hit at 0 and dies on the sixth.
-        if (currentHealth <0)
+        // With 20 damage per hit and, for example, a maximum health of 100, the king dies on the
+        // fifth hit.
+        if (currentHealth <=0)
         {
 
             Destroy(gameObject);

@@ -43,9 +43,8 @@ public class player : MonoBehaviour
     {
         currentstamina = maxStamina;
         currenthealth=maxHealth;
-        // Only the health bar is initialised; the stamina bar keeps its slider's own starting
-        // value.
         healtbar.SetMaxHealth(maxHealth);
+        staminabar.SetMaxStamina(maxStamina);
     }
     
     // Update is called once per frame
@@ -160,12 +159,10 @@ public class player : MonoBehaviour
 
     public void Dash(int stamina)
     {
-        // The bar is updated before the cost is taken, so it shows the old value until the next
-        // update.
-        staminabar.SetStamina(currentstamina);
         // The stamina argument is unused; the cost is always 20.
         rb.MovePosition(rb.position + moveDirection * dashAmount*  Time.fixedDeltaTime);
         currentstamina-=20;
+        staminabar.SetStamina(currentstamina);
         dashing = false;
     }
 

@@ -84,11 +84,13 @@ public class JobTests
     public void DashMovesThePlayerForStaminaThatComesBack()
     {
         Begin();
+        Assert.Equal((100, 100), (Bar("StaminaBar").value, Bar("StaminaBar").maxValue));
         Run("move 1 0", "run 1");
         var x = At("player").x;
         Run("dash", "run 2");
         Assert.True(At("player").x - x > 4);
         Assert.Equal(80, Hero.currentstamina);
+        Assert.Equal(80, Bar("StaminaBar").value);
         Run("dash", "run 2", "dash", "run 2", "dash", "run 2");
         Assert.Equal(20, Hero.currentstamina);
         x = At("player").x;
@@ -225,13 +227,19 @@ public class JobTests
         var foe = Spawn("enemy", 20);
         Run("run 2");
         Assert.DoesNotContain(foe, Engine.objects);
+        Spawn("skeleton", 5);
+        Run("run 1", "fire", "run 30");
+        Assert.Equal(101, ScoreScript.scoreValue);
+        foe = Spawn("enemy", 20);
+        Run("run 2");
+        Assert.DoesNotContain(foe, Engine.objects);
         var king = Find("king");
         king.transform.position = new Vector3(10, 0);
         for (int i = 0; i < 4; i++)
             Run("fire", "run 10");
         Run("run 40");
         Assert.Contains(king, Engine.objects);
-        Run("fire", "run 10", "fire", "run 50");
+        Run("fire", "run 50");
         Assert.DoesNotContain(king, Engine.objects);
 
         Begin();
