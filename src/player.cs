@@ -61,11 +61,12 @@ public class player : MonoBehaviour
         
 
         // A dash needs more than 20 stamina, so exactly 20 is not enough; an unaffordable dash
-        // request stays pending.
+        // request is dropped.
         if(dashing && currentstamina > 20)
         {
             Dash(20);
         }
+        dashing = false;
 
         
          
