@@ -79,8 +79,7 @@ public class player : MonoBehaviour
             time = 0f;
             if(currentstamina < maxStamina)
             {
-                // Adds 10 with no cap, so stamina can go over the maximum, for example 95 becomes
-                // 105.
+                // Adds 10, capped at the maximum, for example 95 becomes 100.
                 rest(10);
             }
 
@@ -154,7 +153,7 @@ public class player : MonoBehaviour
 
     public void rest(int rest)
     {
-        currentstamina += rest;
+        currentstamina = Mathf.Min(currentstamina + rest, maxStamina);
         staminabar.SetStamina(currentstamina);
     }
 

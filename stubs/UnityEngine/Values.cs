@@ -69,6 +69,7 @@ namespace UnityEngine
     {
         public const float Rad2Deg = 57.29578f;
         public static float Atan2(float y, float x) => System.MathF.Atan2(y, x);
+        public static int Min(int a, int b) => System.Math.Min(a, b);
     }
 
     public static class Random
