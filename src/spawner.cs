@@ -96,9 +96,8 @@ public class spawner : MonoBehaviour
             spawnEnemy();
             spawnSkeleton();
 
-            // The check subtracts one deltaTime but the decrement below takes two; once the delay
-            // falls under one frame it is set to 0.3 seconds.
-            if (spawntimeEnemy- Time.deltaTime < 0)
+            // Once the delay would fall below zero it is set to 0.3 seconds.
+            if (spawntimeEnemy- 2*Time.deltaTime < 0)
             {
                 spawntimeEnemy = 0.3f;
             }
