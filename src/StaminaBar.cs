@@ -9,21 +9,20 @@ public class StaminaBar : MonoBehaviour
     public Rigidbody2D rb;
 
     /// <summary>
-    /// The parameter is a stamina value despite its name; both the maximum and the current value
-    /// are set to it.
+    /// Both the maximum and the current value are set to the given stamina.
     /// </summary>
-    public void SetMaxStamina(int health)
+    public void SetMaxStamina(int stamina)
     {
 
-        slider.maxValue = health;
-        slider.value = health;
+        slider.maxValue = stamina;
+        slider.value = stamina;
 
 
     }
 
-    public void SetStamina(int health)
+    public void SetStamina(int stamina)
     {
-        slider.value = health;
+        slider.value = stamina;
     }
 
     // Update is called once per frame
