@@ -67,22 +67,22 @@ public class spawner : MonoBehaviour
     void spawnEnemy()
     {
        
-        var enemies = Instantiate(enemy);
-        enemies.transform.position = new Vector2(Random.Range(-screenbounds.x, screenbounds.x), Random.Range(-screenbounds.y, screenbounds.y));
+        var newEnemy = Instantiate(enemy);
+        newEnemy.transform.position = new Vector2(Random.Range(-screenbounds.x, screenbounds.x), Random.Range(-screenbounds.y, screenbounds.y));
     }
     
     void spawnHealer()
     {
-        var healers = Instantiate(healer);
+        var newHealer = Instantiate(healer);
 
-        healers.transform.position = new Vector2(Random.Range(-screenbounds.x, screenbounds.x), Random.Range(-screenbounds.y, screenbounds.y)); 
+        newHealer.transform.position = new Vector2(Random.Range(-screenbounds.x, screenbounds.x), Random.Range(-screenbounds.y, screenbounds.y)); 
     }
 
     void spawnSkeleton()
     {
-        var skelletons = Instantiate(skeleton);
+        var newSkeleton = Instantiate(skeleton);
 
-        skelletons.transform.position = new Vector2(Random.Range(-screenbounds.x, screenbounds.x), Random.Range(-screenbounds.y, screenbounds.y));
+        newSkeleton.transform.position = new Vector2(Random.Range(-screenbounds.x, screenbounds.x), Random.Range(-screenbounds.y, screenbounds.y));
     }
 
     IEnumerator spawn()
