@@ -14,9 +14,9 @@ public class Gun : MonoBehaviour
     {
         // The bullet takes the fire point's rotation, so its local up matches the direction of the
         // impulse below.
-        GameObject Bullet= Instantiate(bullet, firePoint.position, firePoint.rotation);
+        GameObject newBullet= Instantiate(bullet, firePoint.position, firePoint.rotation);
 
-        Rigidbody2D rb = Bullet.GetComponent<Rigidbody2D>();
+        Rigidbody2D rb = newBullet.GetComponent<Rigidbody2D>();
 
         // An impulse is applied once; the rigidbody's own damping and gravity decide the flight
         // after that.
