@@ -22,7 +22,6 @@ public class Bullet : MonoBehaviour {
 		{ 
 			case "wall":
 				Destroy(gameObject); 
-				Destroy(gameObject);
                 break;
 				
             
