@@ -20,10 +20,12 @@ public class JobTests
             Host.Command(command);
     }
 
-    /// <summary>A new game, the mouse 10 units right of the player, the king far off.</summary>
+    /// <summary>A new game, the mouse 10 units right of the player, the king far off, and spawn
+    /// places that are the same each run, away from the player.</summary>
     static void Begin()
     {
         Application.quitRequested = false;
+        Random.InitState(1);
         Run("move 0 0", "mouse 840 360");
         Host.Load("SampleScene");
         Time.timeScale = 1;

@@ -74,7 +74,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random random = new();
+        static System.Random random = new();
+        public static void InitState(int seed) => random = new System.Random(seed);
         public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
     }
 
